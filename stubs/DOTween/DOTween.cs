@@ -143,15 +143,13 @@ namespace DG.Tweening
         }
 
         public static Tween DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        {
-            var tween = one(t, () => t.rotation.eulerAngles.z, z => t.rotation = Quaternion.Euler(0, 0, z), endValue.z, duration);
-            tween.angle = true;
-            return tween;
-        }
-
+            => angle(one(t, () => t.rotation.eulerAngles.z, z => t.rotation = Quaternion.Euler(0, 0, z), endValue.z, duration));
         public static Tween DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+            => angle(one(t, () => t.localRotation.eulerAngles.z, z => t.localRotation = Quaternion.Euler(0, 0, z), endValue.z, duration));
+
+        // A z angle, turned the shorter way round.
+        static Tween angle(Tween tween)
         {
-            var tween = one(t, () => t.localRotation.eulerAngles.z, z => t.localRotation = Quaternion.Euler(0, 0, z), endValue.z, duration);
             tween.angle = true;
             return tween;
         }

@@ -118,16 +118,18 @@ namespace UnityEngine
 
         static void physicsStep(float step)
         {
+            var moving = new HashSet<GameObject>();
             foreach (var body in bodies.ToArray())
             {
                 if (body.destroyed || !body.simulated || !body.gameObject.activeInHierarchy) continue;
+                moving.Add(body.gameObject);
                 body.velocity += (new Vector2(0, -9.81f) * body.gravityScale + body.force / body.mass) * step;
                 body.force = Vector2.zero;
                 body.transform.position += (Vector3)(body.velocity * step);
             }
             var active = colliders.Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var a in active.Where(c => c.GetComponent<Rigidbody2D>() is Rigidbody2D r && r.simulated))
+            foreach (var a in active.Where(c => moving.Contains(c.gameObject)))
                 foreach (var b in active)
                 {
                     if (a.gameObject == b.gameObject || !a.overlaps(b)) continue;
