@@ -169,11 +169,12 @@ public class Player : MonoBehaviour {
             canAnimGoal = false;
             Camera.main.DOOrthoSize(5,2).SetUpdate(true).SetLoops(2,LoopType.Yoyo);
             Time.timeScale = .5f; 
+            float slowFixedDeltaTime = Time.timeScale * 0.02f;
             DOTween.To(()=> Time.timeScale, x=> Time.timeScale =x, 0, .5f).SetUpdate(true).SetEase(Ease.InQuart)
             .OnComplete(()=>{
-                 // fixedDeltaTime is tweened toward timeScale * 0.02, which is 0 here because
-                 // timeScale has just reached 0.
-                 DOTween.To(()=> Time.fixedDeltaTime, x=> Time.fixedDeltaTime = x, Time.timeScale * 0.02f, 2.7f).SetLoops(2,LoopType.Yoyo);
+                 // fixedDeltaTime is tweened toward the slow-motion timeScale * 0.02, taken before
+                 // timeScale reached 0.
+                 DOTween.To(()=> Time.fixedDeltaTime, x=> Time.fixedDeltaTime = x, slowFixedDeltaTime, 2.7f).SetLoops(2,LoopType.Yoyo);
                 DOTween.To(()=> Time.timeScale, x=> Time.timeScale =x, 1, 1).SetDelay(2f).SetUpdate(true).SetEase(Ease.InQuart).OnComplete(()=>{canAnimGoal =true;});
             }
             );

@@ -66,6 +66,8 @@ public class JobTests : GameTest
         Assert.Contains("CURRENT_LEVEL=1", File.ReadAllText(prefsFile));
         Assert.Contains("LEVEL_CLEARED=1", File.ReadAllText(prefsFile));
         Assert.Contains(Object.FindObjectsOfType<TextMesh>(), m => m.text == "Level 2" && m.transform.position.y == 250);
+        waitFor(() => player.transform.position.y > 150);
+        Assert.True(Time.fixedDeltaTime >= .01f, "the physics step after the slow motion: " + Time.fixedDeltaTime);
         play("scene 0", "wait 0.1");
         Assert.Equal("2", text("LevelNumber"));
         Assert.Equal(0, PlayerPrefs.GetInt("LEVEL_CLEARED"));
