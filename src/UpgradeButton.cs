@@ -43,6 +43,10 @@ public class UpgradeButton : MonoBehaviour {
             // Assumes the third child holds the icon Image.
             transform.GetChild(2).GetComponent<Image>().color = Color.black;
         }
+        else
+        {
+            transform.GetChild(2).GetComponent<Image>().color = Color.white;
+        }
 
     }
 }

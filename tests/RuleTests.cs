@@ -82,7 +82,11 @@ public class RuleTests : GameTest
         play("click LauncherUpgrade");
         Assert.Contains("LauncherUpgrade is not clickable", log.ToString());
         Assert.Equal(49, GoldSystem.instance.getGold());
+        var icon = Object.FindObjectsOfType<UpgradeButton>().First(b => b.name == "LauncherUpgrade").transform.GetChild(2).GetComponent<UnityEngine.UI.Image>();
+        Assert.Equal(Color.black, icon.color);
         GoldSystem.instance.changeGold(1);
+        play("wait 0.1");
+        Assert.Equal(Color.white, icon.color);
         play("click LauncherUpgrade");
         Assert.Equal(1, PlayerPrefs.GetInt("UPGRADE_LEVEL_0"));
         Assert.Equal(0, GoldSystem.instance.getGold());
