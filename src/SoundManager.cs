@@ -55,6 +55,7 @@ public class SoundMananger : MonoBehaviour
         s.source.pitch = pitch;
         // The pitch passed in is stored back, so it persists on the Sound after this call.
         s.pitch = pitch;
+        s.source.loop = false;
         s.source.Play();
     }
 
