@@ -14,7 +14,7 @@ public class GameController : MonoBehaviour
         Application.targetFrameRate = 60;
         for(int i = 0; i < 500; i++)
         {
-            GameObject cloud = Instantiate(cloudsPrefab,new Vector2(-5.2f,i*25),Quaternion.identity);
+            Instantiate(cloudsPrefab,new Vector2(-5.2f,i*25),Quaternion.identity);
         }
 
     }

@@ -179,11 +179,9 @@ public class Launcher : MonoBehaviour {
     /// The order ok, good, great, perfect matches the idx values.
     /// </summary>
     public float[] getPowersMultipliers() {
-        float[] w = { okMultiplier, goodMultiplier, greatMultiplier, perfectMultiplier };
-        return w;
+        return new float[] { okMultiplier, goodMultiplier, greatMultiplier, perfectMultiplier };
     }
     public float[] getTimeMultipliers() {
-        float[] w = { okBoostTime, goodBoostTime, greatBoostTime, perfectBoostTime };
-        return w;
+        return new float[] { okBoostTime, goodBoostTime, greatBoostTime, perfectBoostTime };
     }
 }
